@@ -88,6 +88,13 @@ namespace HumanLikeBattleRobots
                 legs.TakeDamage(damage);
             }
 
+            void ICollidable.GetDamage(float damage)
+            {
+                // Mono maps the re-implemented interface to Robot's damage, not to the override
+                // above, so the shots are handed on by name.
+                GetDamage(damage);
+            }
+
         }
     }
 }

@@ -5,6 +5,16 @@ using HumanLikeBattleRobots.Data;
 namespace HumanLikeBattleRobots.Logic
 {
     /// <summary>
+    /// Crate, crater or bonus in GameManager.otherObjects; Stage 0 is drawn under stage 1.
+    /// </summary>
+    interface IOtherObjects
+    {
+        void Draw();
+        void Proceed();
+        int Stage();
+    }
+
+    /// <summary>
     /// Pickup dropped by a broken crate. It registers itself in otherObjects and is applied once
     /// the player robot comes within 50 units.
     /// </summary>
