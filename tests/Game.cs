@@ -28,6 +28,7 @@ namespace HumanLikeBattleRobots.Tests
             Bass.Bass.BASS_Init(-1, 44100, 0, IntPtr.Zero);
             Keyboard.Initialize();
             Mouse.Initialize();
+            // The button table outlives a round, so buttons that a test left down are let go.
             Mouse.SetButtonUp(MouseButtons.Left);
             Mouse.SetButtonUp(MouseButtons.Right);
             GameManager.Mute = false;
