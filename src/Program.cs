@@ -8,7 +8,6 @@ namespace HumanLikeBattleRobots
         [STAThread]
         static void Main()
         {
-            Application.EnableVisualStyles();
             Application.Run(new Presentation.MainForm());
         }
     }

@@ -24,8 +24,6 @@ namespace HumanLikeBattleRobots.Presentation
         {
             Text = "HumanLikeBattleRobots";
             ClientSize = new Size(1024, 768);
-            FormBorderStyle = FormBorderStyle.FixedSingle;
-            MaximizeBox = false;
         }
 
         protected override void OnLoad(EventArgs e)
