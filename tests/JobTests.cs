@@ -99,6 +99,24 @@ namespace HumanLikeBattleRobots.Tests
 
             Assert.Equal(2, SoundResources.Machinegun.Sum(sample => Bass.Bass.Plays[sample]));
             Assert.Equal(2, SoundResources.Cannon.Sum(sample => Bass.Bass.Plays[sample]));
+
+            // The turret turns to a new aim, (0, 300), at its own pace, about a quarter turn a
+            // second: a shot soon after still flies along X, one a second later along Y.
+            Mouse.SetButtonUp(MouseButtons.Right);
+            GameManager.bullets.Clear();
+            Mouse.Move(512, 684);
+            game.Run(0.02);
+            Mouse.SetButtonDown(MouseButtons.Left);
+            game.Proceed(0.01);
+            Mouse.SetButtonUp(MouseButtons.Left);
+            bullet = Assert.Single(GameManager.bullets.OfType<SimpleBullet>());
+            Assert.True(bullet.Position.X > bullet.Position.Y);
+            game.Run(1.2);
+            GameManager.bullets.Clear();
+            Mouse.SetButtonDown(MouseButtons.Left);
+            game.Proceed(0.01);
+            bullet = Assert.Single(GameManager.bullets.OfType<SimpleBullet>());
+            Assert.True(bullet.Position.Y > bullet.Position.X);
         }
 
         [Fact]

@@ -1,3 +1,5 @@
+using System;
+
 using HumanLikeBattleRobots.Graphic;
 using HumanLikeBattleRobots.Data;
 using Bass;
@@ -23,9 +25,9 @@ namespace HumanLikeBattleRobots.Logic
 
         public Explosion(Vec2f position)
         {
-            // Volume falls with distance from the player, e.g. 500 units gives 50; at distance 0
-            // the float result is infinite before the cast to ushort.
-            ushort volume = (ushort)(25000 / GameManager.myRobot.Position.Distance(position));
+            // Volume falls with distance from the player, e.g. 500 units gives 50, and is full
+            // (100) within 250 units, also at the player's own position.
+            ushort volume = (ushort)Math.Min(100, 25000 / GameManager.myRobot.Position.Distance(position));
 
             sprite.Position = position;
             GameManager.FX.Add(this);

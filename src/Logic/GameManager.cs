@@ -92,9 +92,14 @@ namespace HumanLikeBattleRobots.Logic
             // Starts fully black; Proceed counts this down, giving a fade-in.
             restartTimer = 0.75f;
             timer = 0;
+            // The last round's robot lets go of input before the new one takes it.
+            if (myRobot != null)
+            {
+                Control.Keyboard.OnKey -= new Keyboard.OnKeyHandler(myRobot.KeyReaction);
+                Control.Mouse.OnMouse -= new Mouse.OnMouseHandler(myRobot.MouseMoveReaction);
+                Control.Mouse.OnMouse -= new Mouse.OnMouseHandler(myRobot.MouseDownReaction);
+            }
             myRobot = new PlayerRobot(new Vec2f(0, 0));
-            // Handlers are added each restart and never removed here, so earlier robots stay
-            // subscribed to input.
             Control.Keyboard.OnKey += new Keyboard.OnKeyHandler(myRobot.KeyReaction);
             Control.Mouse.OnMouse += new Mouse.OnMouseHandler(myRobot.MouseMoveReaction);
             Control.Mouse.OnMouse += new Mouse.OnMouseHandler(myRobot.MouseDownReaction);
@@ -133,7 +138,7 @@ namespace HumanLikeBattleRobots.Logic
                 damage = 10; ;
             if (enemyBullet)
             {
-                if (CollisionBetweenBullet(bullet, myRobot))
+                if (myRobot.IsAlive && CollisionBetweenBullet(bullet, myRobot))
                 {
                     ((ICollidable)myRobot).GetDamage(damage);
                     if (!myRobot.IsAlive)
@@ -157,13 +162,14 @@ namespace HumanLikeBattleRobots.Logic
                 foreach (ICollidable collidable in collidable.ToArray())
                     if (CollisionBetweenBullet(bullet, collidable))
                     {
+                        bool wasAlive = (collidable is Robot) && (collidable as Robot).IsAlive;
                         collidable.GetDamage(damage);
-                        if ((collidable is Robot) && !(collidable as Robot).IsAlive)
+                        if (wasAlive && !(collidable as Robot).IsAlive)
                         {
                             enemiesKilled++;
                             stars.Add(new StarSprite(1));
                             // Triggered only on exactly the 60th kill.
-                            if (enemiesKilled == 60)
+                            if (enemiesKilled == 60 && !Mute)
                                 Bass.Bass.BASS_SamplePlayEx(SoundResources.Laugh, 0, 0, 100, 0, false);
                         }
                         hit = true;
@@ -296,6 +302,8 @@ namespace HumanLikeBattleRobots.Logic
             foreach (Bullet bullet in bullets)
                 if (bullet is Cannonball)
                     (bullet as Cannonball).DrawShadow();
+                else if (bullet is MyCannonball)
+                    (bullet as MyCannonball).DrawShadow();
 
             render.SetBlendMode(TQuadBlendMode.qbmSrcAlpha);
             foreach (Bullet bullet in bullets)

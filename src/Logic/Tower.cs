@@ -83,7 +83,7 @@ namespace HumanLikeBattleRobots.Logic
                 // is 0 when the two are aligned or opposite.
                 angularVelocity = (Math.Sign(-(aimVector.X * normal.Y - aimVector.Y * normal.X))) * 1.05f;
                 normal = normal.Rotate(angularVelocity * delta * 1.5f);
-                normal = aimVector.Normalize();
+                normal = normal.Normalize();
             }
 
             towerSprite.Position = position;
