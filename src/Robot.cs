@@ -20,7 +20,7 @@ namespace HumanLikeBattleRobots
             protected Vec2f position = new Vec2f(400, 400);
             protected float speedDirection = 0, rotationDirection = 0;
             protected float towerAngle = 0;
-            protected float h = 0;
+            protected float stepPhase = 0;
             protected float health = 10;
 
             protected Graphic.Sprite shadow;
@@ -61,8 +61,8 @@ namespace HumanLikeBattleRobots
                 float cycle = (float)Math.PI * 2;
                 // Step phase only advances while walking and wraps at 2π, which keeps the turret
                 // bob below in phase across frames.
-                if (speed != 0) h += (float)delta;
-                if (h > cycle) h -= cycle;
+                if (speed != 0) stepPhase += (float)delta;
+                if (stepPhase > cycle) stepPhase -= cycle;
 
                 legs.Move(speed);
                 legs.Rotate(angularV);
@@ -82,7 +82,7 @@ namespace HumanLikeBattleRobots
                     // turret keeps its aim relative to the hull.
                     tower.Normal = tower.Normal.Rotate(legs.RotationAngle);
                     tower.Position += tower.Normal *
-                                       (float)(Math.Abs(Math.Sin(h * 4)) * 10);
+                                       (float)(Math.Abs(Math.Sin(stepPhase * 4)) * 10);
                     tower.Proceed(delta);
 
                     body.Angle = legs.AxisAngle();
