@@ -39,7 +39,7 @@ namespace HumanLikeBattleRobots
 
             protected override void SetParams()
             {
-                int rand = 0;
+                int angle = 0;
 
                 this.health = 0.5f;
                 forwardSpeed = 300; backwardSpeed = 300;
@@ -47,7 +47,7 @@ namespace HumanLikeBattleRobots
                 // Size 20 gives a hit radius of only 10.
                 size = 20;
 
-                legs = new MineLegs(this.position, rand, this.sprites);
+                legs = new MineLegs(this.position, angle, this.sprites);
                 body = new Graphic.MineBodySprite(2);
 
                 shadow = new Graphic.RobotShadowSmallSprite(0);

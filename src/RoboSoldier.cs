@@ -58,15 +58,15 @@ namespace HumanLikeBattleRobots
             protected override void SetParams()
             {
                 // Initial facing angle given to both legs and tower.
-                int rand = 0;
+                int angle = 0;
 
                 this.health = 4;
                 forwardSpeed = 240; backwardSpeed = 240;
                 forwardAngularVelocity = 1; backwardAngularVelocity = 0.75f;
                 size = 50;
 
-                legs = new SoldierLegs(this.position, rand, this.sprites);
-                tower = new SoldierTower(this.position, rand, this.sprites);
+                legs = new SoldierLegs(this.position, angle, this.sprites);
+                tower = new SoldierTower(this.position, angle, this.sprites);
 
                 shadow = new Graphic.RobotShadowSprite(0);
 
