@@ -25,7 +25,7 @@ namespace HumanLikeBattleRobots
 
                 Vec2f AimVector = myRobotPosition - Position;
 
-                if (AimVector.Length() > 120 && (AimVector).Length() < 800)
+                if (AimVector.Length() > 120 && AimVector.Length() < 800)
                     speedDirection = -1;
                 else
                     speedDirection = 0;
@@ -37,7 +37,7 @@ namespace HumanLikeBattleRobots
                 RotateTower(myRobotPosition);
 
                 if (AimVector.Length() < 800 && GameManager.myRobot.Health > 0)
-                    if ((timer) > 1)
+                    if (timer > 1)
                         Fire(myRobotPosition, false);
                     else
                         Fire(myRobotPosition, true);

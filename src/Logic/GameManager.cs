@@ -135,7 +135,7 @@ namespace HumanLikeBattleRobots.Logic
             if (bullet!=null)
                 damage = 0.5f;
             if ((bullet is Cannonball)||(bullet is MyCannonball))
-                damage = 10; ;
+                damage = 10;
             if (enemyBullet)
             {
                 if (myRobot.IsAlive && CollisionBetweenBullet(bullet, myRobot))

@@ -82,7 +82,7 @@ namespace HumanLikeBattleRobots.Logic
         protected override void SetParams()
         {
             // Degrees are converted to radians, and the starting heading is 0.
-            float angle = 00.0f * 0.0174532925f;
+            float angle = 0.0f * 0.0174532925f;
 
             health = 10.0f;
             // Speeds are multiples of 64: 6 * 64 = 384 forward and 4.5 * 64 = 288 backward.
@@ -103,7 +103,7 @@ namespace HumanLikeBattleRobots.Logic
 
         public void SetSpeedBonus()
         {
-            ((tower as MyTower)).SetSpeedBonus();
+            (tower as MyTower).SetSpeedBonus();
         }
     }
 }

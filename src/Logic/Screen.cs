@@ -68,7 +68,7 @@ namespace HumanLikeBattleRobots.Logic
             }
 
             // Every area gets a supply box at its lower-right corner.
-            Box box = new Box(downRightCorner);
+            new Box(downRightCorner);
         }
 
         public void Draw()
